@@ -1,0 +1,5 @@
+//快速赛
+public class QuickRace
+{
+    public static int selectGameMode = 0;
+}

@@ -1,0 +1,5 @@
+//新手引导的种类
+public enum ShowTutorials
+{
+    ENTER_GAME
+}
