@@ -124,6 +124,10 @@ public class MainScenceManger : EventState
 		{
 			Loading.active = false;
 		}
+		else
+		{
+			GameData.init(); //启动时读取设置
+		}
 	}
 	
 	private IEnumerator  WaitStartTime(float time){
