@@ -468,21 +468,19 @@ public class GameData
         return GetNBitValue(5, motorUpdateLevel[i], j);
     }
 
-    static int GetNBitValue(int N, int Cvalue, int j)
+    static int GetNBitValue(int N, int packed, int index)
     {            
-        int value = (1 << N) - 1;
-        return (Cvalue & (value << (j * N))) >> (j * N);
+        int mask = (1 << N) - 1;
+        return (packed & (mask << (index * N))) >> (index * N);
     }
 
-    static int SetNBitValue(int N, int Cvalue, int j, int level)
+    static int SetNBitValue(int N, int packed, int index, int value)
     {
-        int value = (1 << N) - 1;
+        int mask = (1 << N) - 1;
 
-        int submask = ~(value << (j * N));
- 
-        int result = submask & Cvalue;
+        int submask = ~(mask << (index * N));
 
-        return result | level << (j * N);
+        return (submask & packed) | value << (index * N);
     }
 
     //更新各种摩托车升级情况
