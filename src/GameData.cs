@@ -156,7 +156,7 @@ public class GameData
 
     public static int ReadAddFree()
     {
-        return PlayerPrefs.GetInt(AddFree, 0);
+        return PlayerPrefs.GetInt(AddFree, ADD_FREE_DEFAULT_VALUE);
     }
 
     public static void SaveRate()
@@ -167,7 +167,7 @@ public class GameData
     //读取和保存Fps低的提示状态
     public static bool ReadFpsTips()
     {
-        showfpsTips = PlayerPrefs.GetInt(SHOW_FPS_TIPS, 0);
+        showfpsTips = PlayerPrefs.GetInt(SHOW_FPS_TIPS, SHOW_FPS_TIPS_DEFAULT_VALUE);
         return showfpsTips>0;
     }
 
@@ -179,7 +179,7 @@ public class GameData
     //教程是否显示状态
     public static bool ReadShowTutorials(int type)
     {
-        playertutorials = PlayerPrefs.GetInt(SHOW_TUTORIALS + type, 0);
+        playertutorials = PlayerPrefs.GetInt(SHOW_TUTORIALS + type, SHOW_TUTORIALS_DEFAULT_VALUE);
         return playertutorials<1;
     }
 
