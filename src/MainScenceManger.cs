@@ -706,7 +706,7 @@ public class MainScenceManger : EventState
 	}
 
 	GameObject UIPopUpBk;
-	bool flag;
+	bool noTouchOnPopUp;
 	void Update()
 	{
 		if(isNoResponse == true)
@@ -793,7 +793,7 @@ public class MainScenceManger : EventState
 				break;
 		case ScenceState.SHOW_BOAT_STATE:
 			
-			flag = true;
+			noTouchOnPopUp = true;
 			
 			if(UIPopUpBk!=null)
 			{
@@ -801,14 +801,14 @@ public class MainScenceManger : EventState
 				{
 					if(inArea(touch, UIPopUpBk))
 					{
-						flag = false;
+						noTouchOnPopUp = false;
 						break;
 					}
 					
 				}
 			}
 			
-			if(flag && Time.time - time > 1.8f)
+			if(noTouchOnPopUp && Time.time - time > 1.8f)
 			{
 				if(Input.touchCount > 0 ||Input.GetMouseButtonDown(0) )
 				{
